@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Base for objectives; subclasses call `Complete` when theirs is met.
+/// </summary>
+public class ObjectiveItem : MonoBehaviour {
+
+	public string ObjectiveID;
+	public int ObjectiveIndex;
+
+	public void Complete(){
+	}
+}
