@@ -88,12 +88,11 @@
                 gameTime += Time.deltaTime;
                 updateTimer++;
                 // The label is refreshed every third frame rather than every frame. Remaining time
-                // 74.7 s shows as "1:15": minutes are floored to 1, and the seconds 14.7 are
-                // rounded by the "00" format.
+                // 74.7 s is rounded to 75 first and shows as "1:15", so the seconds never read 60.
                 if (updateTimer > 2)
                 {
-                    InterfaceManager.instance.Timer.Text = string.Format("{0:0}:{1:00}", Mathf.Floor((gameLength - gameTime) / 60),
-                        (gameLength - gameTime) % 60);
+                    InterfaceManager.instance.Timer.Text = string.Format("{0:0}:{1:00}", Mathf.Floor(Mathf.Round(gameLength - gameTime) / 60),
+                        Mathf.Round(gameLength - gameTime) % 60);
                     updateTimer = 0;
                 }
                 // EndRun sets startTimer to false, so this branch fires only once per round.
@@ -167,8 +166,9 @@
         }
         public void BoostNitro()
         {
-            StartCoroutine("DoNitro");
+            // Saved first: DoNitro's first step runs at once and already widens the camera.
             startDistance = objectiveCamera.distance;
+            StartCoroutine("DoNitro");
         }
 
         /// <summary>

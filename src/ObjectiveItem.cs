@@ -9,5 +9,8 @@ public class ObjectiveItem : MonoBehaviour {
 	public int ObjectiveIndex;
 
 	public void Complete(){
+		LevelData.instance.Objectives[ObjectiveIndex].Completed = true;
+		PlayerPrefs.SetInt(ObjectiveID, 1);
+		InterfaceManager.instance.SetObjectiveEntries();
 	}
 }

@@ -1,0 +1,15 @@
+// Stand-in for the Google Universal Analytics plug-in: a hit is printed, nothing is sent.
+using UnityEngine;
+
+public class GoogleUniversalAnalytics
+{
+	public void sendEventHit(string eventCategory, string eventAction, string eventLabel, int eventValue)
+	{
+		Debug.Log("Analytics event: " + eventCategory + ", " + eventAction + ", " + eventLabel + ", " + eventValue);
+	}
+}
+
+public static class Analytics
+{
+	public static GoogleUniversalAnalytics gua = new GoogleUniversalAnalytics();
+}
