@@ -101,18 +101,6 @@ public class EndTests : Play
 	}
 
 	[Fact]
-	public void ChampionshipRaceLostWhenTheTimeLeftDoesNotBeatTheTarget()
-	{
-		Begin(Account.GameState.Championship);
-		Run("GameManager StartRun");
-		Game.gameLength = 60;
-		Run("GameManager EndRun");
-		Assert.False(Account.instance.currentLadder.playerWins);
-		Assert.Equal(Color.red, UI.PlayerScore.transform.GetChild(0).GetComponent<dfLabel>().Color);
-		Assert.InRange(Seconds(UI.OpponentScore), 60f, 63f);
-	}
-
-	[Fact]
 	public void ChampionshipLadderCarriesTheBracketAcrossRoundsToTheFinal()
 	{
 		Begin(Account.GameState.Championship);
@@ -147,8 +135,13 @@ public class EndTests : Play
 	{
 		Begin(Account.GameState.Championship);
 		Run("GameManager StartRun");
-		Game.gameLength = 30;
-		Run("GameManager EndRun", "GameManager showLadder", "wait 5", "GameManager ContinueLadder", "wait 3");
+		// A tie with the 60 s to beat is a loss.
+		Game.gameLength = 60;
+		Run("GameManager EndRun");
+		Assert.False(Account.instance.currentLadder.playerWins);
+		Assert.Equal(Color.red, UI.PlayerScore.transform.GetChild(0).GetComponent<dfLabel>().Color);
+		Assert.InRange(Seconds(UI.OpponentScore), 60f, 63f);
+		Run("GameManager showLadder", "wait 5", "GameManager ContinueLadder", "wait 3");
 		Assert.Equal("Level1", LevelData.instance.Name);
 		Assert.Equal(2, Account.instance.currentLadder.Round3.Count);
 		Assert.DoesNotContain("Player", Account.instance.currentLadder.Round3);
