@@ -111,12 +111,12 @@
             Player = Instantiate(CurrentCar.Model, LevelData.instance.spawn.position, LevelData.instance.spawn.rotation) as GameObject;
             playerRigidbody = Player.GetComponent<Rigidbody>();
             bike = Player.GetComponent<BikeControl>();
-            // Start power plus both upgrade sums, divided by 100. For example, 200 + (2 + 10) + (1
-            // + 5) = 218 before the division.
-            bike.bikeSetting.bikePower = (CurrentCar.StartPower + (CurrentCar.PowerUpgrade + Account.instance.PowerPerUpgrade) + (CurrentCar.TorqueUpgrade + Account.instance.TorquePerUpgrade)) / 100;
-            // The nitro cap is the car's current Nitro plus the upgrade sum. DoNitro drains
+            // Start power plus each upgrade count times its amount, divided by 100. For example,
+            // 200 + (2 * 10) + (1 * 5) = 225 before the division.
+            bike.bikeSetting.bikePower = (CurrentCar.StartPower + (CurrentCar.PowerUpgrade * Account.instance.PowerPerUpgrade) + (CurrentCar.TorqueUpgrade * Account.instance.TorquePerUpgrade)) / 100;
+            // The nitro cap is the car's current Nitro plus the upgrades' amount. DoNitro drains
             // CurrentCar.Nitro itself, so this is read once at spawn.
-            maxNitro = CurrentCar.Nitro + (CurrentCar.NitroUpgrade + Account.instance.NitroPerUpgrade);
+            maxNitro = CurrentCar.Nitro + (CurrentCar.NitroUpgrade * Account.instance.NitroPerUpgrade);
         }
 
         /// <summary>

@@ -9,9 +9,9 @@ public class LevelTests : Play
 	{
 		Begin(Account.GameState.Career);
 		Assert.Equal(0.5f, Game.Player.transform.position.y);
-		// (200 + (2 + 10) + (1 + 5)) / 100 and 1 + (1 + 0.5).
-		Assert.Equal(2.18f, Game.bike.bikeSetting.bikePower, 4);
-		Assert.Equal(2.5f, Game.maxNitro);
+		// (200 + (2 * 10) + (1 * 5)) / 100 and 1 + (1 * 0.5).
+		Assert.Equal(2.25f, Game.bike.bikeSetting.bikePower, 4);
+		Assert.Equal(1.5f, Game.maxNitro);
 		Assert.Equal("Bring down the shed", UI.ObjectiveEntries[3].Text);
 		Assert.False(UI.ObjectiveEntries[4].Color.Equals(Color.green));
 		Assert.Contains("Analytics event: LoadLevel, Level1", console.ToString());
@@ -85,7 +85,7 @@ public class LevelTests : Play
 		// One step at once and one a frame: seven burns of 0.02.
 		Assert.Equal(0.86f, Game.CurrentCar.Nitro, 3);
 		Assert.Equal(Game.CurrentCar.Nitro, UI.NitroBar.Value);
-		Assert.Equal(2.5f, UI.NitroBar.MaxValue);
+		Assert.Equal(1.5f, UI.NitroBar.MaxValue);
 		Assert.True(Game.playerRigidbody.velocity.z > 0);
 		Assert.Equal(6.4f + 7 * 0.03f, Game.objectiveCamera.distance, 3);
 		Run("GameManager StopNitro", "wait 1");
