@@ -299,7 +299,7 @@
                 int index = PlayerPrefs.GetInt("SessionIndex", 0);
                 index++;
 
-                InterfaceManager.instance.Header.Text = "End Scores: Round " + (index) + "/4";
+                InterfaceManager.instance.Header.Text = "End Scores: Round " + index + "/4";
                 InterfaceManager.instance.ScoreSelection.IsVisible = false;
                 InterfaceManager.instance.EndScores.IsVisible = true;
                 InterfaceManager.instance.NextScoreButton.IsVisible = false;
@@ -322,7 +322,7 @@
                     // if none. For example, with first place 10000 and 1000 per place, a score of
                     // 7500 fails 10000, 9000 and 8000, then passes 7000 at i = 3, which is the
                     // fourth row.
-                    if (!hasPlaced && (currentScore >= (PointsForFirstPlace) - (PointsPerPlacement * i) || i == 9))
+                    if (!hasPlaced && (currentScore >= PointsForFirstPlace - (PointsPerPlacement * i) || i == 9))
                     {
                         currentPlace = i;
                         placements.Add("Player");
@@ -336,10 +336,10 @@
                     else
                     {
                         //Random add enemy character, remove from list
-                        int bleh = Random.Range(0, opponents.Count);
-                        placements.Add(opponents[bleh]);
-                        opponents.RemoveAt(bleh);
-                        int placementScore = (PointsForFirstPlace) - (PointsPerPlacement * i);
+                        int opponentIndex = Random.Range(0, opponents.Count);
+                        placements.Add(opponents[opponentIndex]);
+                        opponents.RemoveAt(opponentIndex);
+                        int placementScore = PointsForFirstPlace - (PointsPerPlacement * i);
                         // The invented score is within a third of a place step around that row's
                         // threshold. With 1000 per place, row 2 gets a value from 7667 up to but
                         // not including 8333, because integer Random.Range excludes its maximum.
@@ -358,7 +358,7 @@
                     }
                     // Lower totals are better. A player who finishes rows 0, 2 and 1 totals 3, and
                     // ShowEndScores sorts ascending on this.
-                    PlayerPrefs.SetInt(placements[i] + "Placement", (currentplacement + (i + 0)));
+                    PlayerPrefs.SetInt(placements[i] + "Placement", currentplacement + i);
                     yield return new WaitForSeconds(.1f);
                 }
 
@@ -403,9 +403,9 @@
                     // Slots pair up as (0,1), (2,3), (4,5) and (6,7).
                     for (int i = 0; i < 8; i++)
                     {
-                        int bleh = Random.Range(0, opponents.Count);
-                        Account.instance.currentLadder.Round1.Add(opponents[bleh]);
-                        opponents.RemoveAt(bleh);
+                        int opponentIndex = Random.Range(0, opponents.Count);
+                        Account.instance.currentLadder.Round1.Add(opponents[opponentIndex]);
+                        opponents.RemoveAt(opponentIndex);
 
                         InterfaceManager.instance.LadderEntries[i].Text = Account.instance.currentLadder.Round1[i];
                         //put player's opponent in variable for settheopponent
@@ -499,7 +499,7 @@
                 }
                 else
                 {
-                    //Load reward paramaters from PlayerPrefs
+                    //Load reward parameters from PlayerPrefs
                     int reward = PlayerPrefs.GetInt("Reward", 4000);
                     int currentLevel = PlayerPrefs.GetInt("LastPlayedLevel", 0);
                     // This unlocks the level two above the saved index. For example,
@@ -615,13 +615,13 @@
             // Only a top-three finish pays out and unlocks the next session.
             if (placement <= 3)
             {
-                //Load reward paramaters from PlayerPrefs
+                //Load reward parameters from PlayerPrefs
                 int reward = PlayerPrefs.GetInt("Reward", 10000);
                 Account.instance.Money += reward;
                 Account.instance.MiniSave();
 
                 //Save new level to PlayerPrefs
-                //Check tournament,save tournament completed + unlocked next tourmanent
+                //Check tournament,save tournament completed + unlocked next tournament
                 PlayerPrefs.SetInt("Session" + (PlayerPrefs.GetInt("ThisSession", 1) + 1).ToString() + "Unlocked", 1);
 
                 //Reward and confirmation
@@ -679,45 +679,45 @@
                     setCounter++;
                     string entry2 = Account.instance.currentLadder.Round1[i + setCounter];
 
-                    int bleh = 0;
-                    // The player's match follows the stored playerWins; bleh 1 means the second
-                    // entry of the pair wins. Matches without the player are decided by a coin
-                    // flip.
+                    int winnerIndex = 0;
+                    // The player's match follows the stored playerWins; winnerIndex 1 means the
+                    // second entry of the pair wins. Matches without the player are decided by a
+                    // coin flip.
                     if (entry1 == "Player" || entry2 == "Player")
                     {
                         if (entry2 == "Player")
                         {
                             if (Account.instance.currentLadder.playerWins)
                             {
-                                bleh = 1;
+                                winnerIndex = 1;
                             }
                         }
                         else
                         {
                             if (!Account.instance.currentLadder.playerWins)
                             {
-                                bleh = 1;
+                                winnerIndex = 1;
                             }
                         }
                     }
                     else
                     {
-                        bleh = Random.Range(0, 2);
+                        winnerIndex = Random.Range(0, 2);
                     }
 
                     string winner = string.Empty;
                     //Colour loser grey
-                    if (bleh == 0)
+                    if (winnerIndex == 0)
                     {
                         winner = entry1;
                     }
-                    if (bleh == 1)
+                    if (winnerIndex == 1)
                     {
                         winner = entry2;
                     }
-                    // This resolves to slot 2i + 1 - bleh, which is always the other entry of the
-                    // pair from the winner.
-                    dfLabel loser = InterfaceManager.instance.LadderEntries[i + (setCounter - bleh)];
+                    // This resolves to slot 2i + 1 - winnerIndex, which is always the other entry
+                    // of the pair from the winner.
+                    dfLabel loser = InterfaceManager.instance.LadderEntries[i + (setCounter - winnerIndex)];
                     loser.Color = Color.grey;
 
                     yield return new WaitForSeconds(.5f);
@@ -811,45 +811,45 @@
                 {
 
                     // This uses the same pairing as round 1, on round-2 slots 8 to 11. The loser
-                    // label is 8 + 2i + 1 - bleh.
+                    // label is 8 + 2i + 1 - winnerIndex.
                     string entry1 = Account.instance.currentLadder.Round2[i + setCounter];
                     setCounter++;
                     string entry2 = Account.instance.currentLadder.Round2[i + setCounter];
 
-                    int bleh = 0;
+                    int winnerIndex = 0;
                     if (entry1 == "Player" || entry2 == "Player")
                     {
                         if (entry2 == "Player")
                         {
                             if (Account.instance.currentLadder.playerWins)
                             {
-                                bleh = 1;
+                                winnerIndex = 1;
                             }
                         }
                         else
                         {
                             if (!Account.instance.currentLadder.playerWins)
                             {
-                                bleh = 1;
+                                winnerIndex = 1;
                             }
                         }
                     }
                     else
                     {
-                        bleh = Random.Range(0, 2);
+                        winnerIndex = Random.Range(0, 2);
                     }
 
 
                     string winner = string.Empty;
-                    if (bleh == 0)
+                    if (winnerIndex == 0)
                     {
                         winner = entry1;
                     }
-                    if (bleh == 1)
+                    if (winnerIndex == 1)
                     {
                         winner = entry2;
                     }
-                    dfLabel loser = InterfaceManager.instance.LadderEntries[8 + (i) + (setCounter - bleh)];
+                    dfLabel loser = InterfaceManager.instance.LadderEntries[8 + i + (setCounter - winnerIndex)];
                     loser.Color = Color.grey;
 
                     yield return new WaitForSeconds(.5f);
@@ -949,39 +949,39 @@
                 string entry1 = Account.instance.currentLadder.Round3[0];
                 string entry2 = Account.instance.currentLadder.Round3[1];
 
-                int bleh = 0;
+                int winnerIndex = 0;
                 if (entry1 == "Player" || entry2 == "Player")
                 {
                     if (entry2 == "Player")
                     {
                         if (Account.instance.currentLadder.playerWins)
                         {
-                            bleh = 1;
+                            winnerIndex = 1;
                         }
                     }
                     else
                     {
                         if (!Account.instance.currentLadder.playerWins)
                         {
-                            bleh = 1;
+                            winnerIndex = 1;
                         }
                     }
                 }
                 else
                 {
-                    bleh = Random.Range(0, 2);
+                    winnerIndex = Random.Range(0, 2);
                 }
                 //Save final winner + colour loser grey + show
 
                 dfLabel loser = null;
-                // bleh 0 means entry1 won, so the loser is slot 13; bleh 1 means the loser is slot
-                // 12.
-                if (bleh == 0)
+                // winnerIndex 0 means entry1 won, so the loser is slot 13; winnerIndex 1 means the
+                // loser is slot 12.
+                if (winnerIndex == 0)
                 {
                     Account.instance.currentLadder.winner = entry1;
                     loser = InterfaceManager.instance.LadderEntries[13];
                 }
-                if (bleh == 1)
+                if (winnerIndex == 1)
                 {
                     Account.instance.currentLadder.winner = entry2;
                     loser = InterfaceManager.instance.LadderEntries[12];
@@ -1046,7 +1046,7 @@
                         reward = 60000;
                     }
                     //Save new level to PlayerPrefs
-                    //Check tournament,save tournament completed + unlocked next tourmanent
+                    //Check tournament,save tournament completed + unlocked next tournament
                     if (placement == 1)
                     {
                         if (currentLevel == 1)
