@@ -19,7 +19,7 @@ public class EquipItems : MonoBehaviour
 			if (eq == null) eq = gameObject.AddComponent<InvEquipment>();
 
 			// The integer `Random.Range` excludes the upper bound, so quality indices run 0 to 11.
-			int itemCount = 12;
+			int qualityLevels = 12;
 
 			for (int i = 0, imax = itemIDs.Length; i < imax; ++i)
 			{
@@ -29,7 +29,7 @@ public class EquipItems : MonoBehaviour
 				if (item != null)
 				{
 					InvGameItem gi = new InvGameItem(itemID, item);
-					gi.quality = (InvGameItem.Quality)Random.Range(0, itemCount);
+					gi.quality = (InvGameItem.Quality)Random.Range(0, qualityLevels);
 					gi.itemLevel = NGUITools.RandomRange(item.minItemLevel, item.maxItemLevel);
 					eq.Equip(gi);
 				}

@@ -19,14 +19,14 @@ public class EquipRandomItem : MonoBehaviour
 		// An empty database does nothing.
 		if (items.Count == 0) return;
 
-		int itemCount = 12;
+		int qualityLevels = 12;
 		int index = Random.Range(0, items.Count);
 		InvBaseItem itemData = items[index];
 
 		// The list index, 0 to `Count` minus 1, also serves as the item's ID.
 		InvGameItem item = new InvGameItem(index, itemData);
 		// Quality runs 0 to 11 because the upper bound is excluded.
-		item.quality = (InvGameItem.Quality)Random.Range(0, itemCount);
+		item.quality = (InvGameItem.Quality)Random.Range(0, qualityLevels);
 		item.itemLevel = NGUITools.RandomRange(itemData.minItemLevel, itemData.maxItemLevel);
 		equipment.Equip(item);
 	}
