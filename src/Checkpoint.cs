@@ -9,15 +9,15 @@ public class Checkpoint : ObjectiveItem {
 	public Checkpoint next;
 	public float TimeEarned;
 
-	private bool onlyOnce;
+	private bool alreadyDone;
 
 	public void OnTriggerEnter(Collider other)
 	{
 		// Completes at most once, even if several colliders enter before deactivation.
-		if(onlyOnce){return;}
+		if(alreadyDone){return;}
 		Complete();
 		NextCheckpoint();
-		onlyOnce = true;
+		alreadyDone = true;
 	}
 
 	void NextCheckpoint()
